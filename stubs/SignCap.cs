@@ -1,5 +1,6 @@
 // A plain stand-in for signotec's SIGNCAPLib pad control; no pad is driven. AttachedPadType is the type
-// of the pad that is plugged in, and Drawing the bytes of the image that the signer draws on it.
+// of the pad that is plugged in, and Drawing the bytes of the image that the signer draws on it,
+// or null when the signer cancels.
 using System;
 using System.Runtime.InteropServices;
 
@@ -36,6 +37,10 @@ namespace SIGNCAPLib
             if (padType != AttachedPadType)
             {
                 throw new COMException("No pad of type " + padType + " is attached.", -94);
+            }
+            if (Drawing == null)
+            {
+                throw new COMException("Cancelled.", -1);
             }
             captured = Drawing;
         }

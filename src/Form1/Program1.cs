@@ -54,7 +54,7 @@ namespace SelmeNo
                     }
                     else
                     {
-                        break;
+                        return;
                     }
                 }
             }

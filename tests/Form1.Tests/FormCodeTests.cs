@@ -39,8 +39,9 @@ public class FormCodeTests
     }
 
     [Fact]
-    public void WithNoPadAttachedTheFormStaysUnsigned()
+    public void WhenCaptureFailsTheFormStaysUnsigned()
     {
         Assert.Equal("", Sign(0, new byte[] { 1 }));
+        Assert.Equal("", Sign(101, null));
     }
 }
